@@ -75,6 +75,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool inScene = true;
+		internal readonly int frame = Time.frames;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get; }

@@ -61,7 +61,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Moves the bodies, then sends OnTriggerEnter2D to two colliders, one of them on a body, whose boxes
-		/// begin to overlap, and OnTriggerExit2D when they stop or one is gone or hidden.
+		/// begin to overlap, and OnTriggerExit2D when they stop or one is gone or hidden. As in Unity, an object
+		/// made in this frame's Update takes part from the next frame on, after its scripts' Start.
 		/// </summary>
 		internal static void Step ()
 		{
@@ -69,7 +70,7 @@ namespace UnityEngine
 				var p = rb.transform.position;
 				rb.transform.position = new Vector3 (p.x + rb.velocity.x * Time.deltaTime, p.y + rb.velocity.y * Time.deltaTime, p.z);
 			}
-			var colliders = Object.FindObjectsOfType<Collider2D> ().Select (c => (collider: c, body: c.body)).ToList ();
+			var colliders = Object.FindObjectsOfType<Collider2D> ().Where (c => c.gameObject.frame < Time.frames).Select (c => (collider: c, body: c.body)).ToList ();
 			var now = new HashSet<(Collider2D, Collider2D)> ();
 			foreach (var a in colliders.Where (a => a.body != null))
 				foreach (var b in colliders.Where (b => b.body != a.body && (b.body == null || a.collider.id < b.collider.id)))
