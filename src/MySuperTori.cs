@@ -54,7 +54,7 @@ public class MySuperTori : MonoBehaviour
     void Update()
     {
 
-        if (HP < 1)
+        if (nowHP < 1)
         {
             GetComponent<Rigidbody2D>().AddForce(Vector2.right * -30);
             GetComponent<Rigidbody2D>().AddForce(Vector2.up * 10);

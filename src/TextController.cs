@@ -66,7 +66,7 @@ public class TextController : MonoBehaviour
                 buttonchecker = true; //スキップボタンを表示させる
             }
             // Story scenes not listed here, such as story3-2, load nothing on the final click.
-            if (currentLine == scenarios.Length && Input.GetMouseButtonUp(0)) //クリックしたら
+            if (currentLine == scenarios.Length && IsCompleteDisplayText && Input.GetMouseButtonUp(0)) //クリックしたら
             {
                 //次のシーンに移ります
                 if (Application.loadedLevelName == "story1-1")

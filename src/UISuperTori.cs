@@ -49,6 +49,7 @@ public class UISuperTori : MonoBehaviour {
 	private int testtesttest;
 	
 	void Start () {
+		nowHP = HP;
 		HPscale = HPbar.transform.localScale.x;
 		audiosource = gameObject.GetComponent<AudioSource>();
 		// Scales the 0–100 setting down to the 0–1 volume range.

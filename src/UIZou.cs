@@ -122,9 +122,8 @@ public class UIZou : MonoBehaviour {
 	
 	void OnTriggerExit2D (Collider2D col){//誰かから離れた
 		if (col.gameObject.tag == "Player") {
-			EnemyNum--;
-			// battleEnemyNum is only ever incremented, so this reset runs only if no Player
-			// contact has happened since Start.
+			battleEnemyNum--;
+			// Walking resumes only when every touching Player has left.
 			if(battleEnemyNum==0){
 				Interval = 0;
 				ButtleInterval = 0;
