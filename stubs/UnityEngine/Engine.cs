@@ -12,7 +12,7 @@ namespace UnityEngine
 	/// <summary>The stand-in's own driver: the objects in the scene and the call that runs one frame.</summary>
 	public static class Engine
 	{
-		public static readonly List<GameObject> objects = new List<GameObject> ();
+		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<GameObject> destroys = new List<GameObject> ();
 		internal static readonly List<(MonoBehaviour script, string method, float time)> invokes = new List<(MonoBehaviour, string, float)> ();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
