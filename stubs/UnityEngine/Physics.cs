@@ -102,7 +102,7 @@ namespace UnityEngine
 	/// <summary>Screen units are world units around the camera.</summary>
 	public class Camera : Component
 	{
-		public static Camera main => GameObject.FindObjectsOfType<Camera> ().FirstOrDefault (c => c.tag == "MainCamera");
+		public static Camera main => Object.FindObjectsOfType<Camera> ().FirstOrDefault (c => c.tag == "MainCamera");
 
 		public Vector3 ScreenToWorldPoint (Vector3 position)
 		{
