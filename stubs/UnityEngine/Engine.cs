@@ -24,12 +24,11 @@ namespace UnityEngine
 		public static void RunFrame ()
 		{
 			SceneManager.LoadPending ();
-			var scripts = FindScripts ();
-			foreach (var script in scripts.Where (s => !s.started)) {
+			foreach (var script in Object.FindObjectsOfType<MonoBehaviour> ().Where (s => !s.started)) {
 				script.started = true;
 				Call (script, "Start");
 			}
-			foreach (var script in FindScripts ().Where (s => s.started && s.gameObject.activeInHierarchy && !s.gameObject.destroyed))
+			foreach (var script in Object.FindObjectsOfType<MonoBehaviour> ().Where (s => s.started && s.gameObject.activeInHierarchy && !s.gameObject.destroyed))
 				Call (script, "Update");
 			foreach (var due in invokes.Where (i => i.time <= Time.time).ToList ()) {
 				invokes.Remove (due);
@@ -45,8 +44,6 @@ namespace UnityEngine
 			Input.Clear ();
 		}
 
-		static MonoBehaviour[] FindScripts () => Object.FindObjectsOfType<MonoBehaviour> ();
-
 		/// <summary>A prefab is kept out of the scene: no Start or Update, no physics, and Find doesn't see it.</summary>
 		public static GameObject Prefab (GameObject root)
 		{
@@ -57,7 +54,6 @@ namespace UnityEngine
 		static void Remove (GameObject go, bool destroy = true)
 		{
 			go.destroyed |= destroy;
-			go.inScene = false;
 			objects.Remove (go);
 			foreach (var c in go.components)
 				c.destroyed |= destroy;

@@ -74,7 +74,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component> ();
-		internal bool inScene = true;
 		internal readonly int frame = Time.frames;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
