@@ -30,7 +30,13 @@ public class StoryTests : Play
 		Assert.Contains ("text uiText: Line three of story1-1.\n", Show ());
 		Assert.Equal (0, Mark);
 		Do ("click 0 0");
-		Assert.Contains ("scene Stage1-2", Show ());
+		Assert.Contains ("scene story1-1\ntext uiText: Line three of story1-1.\n", Show ());
+		Do ("wait 1");
+		var stage = Show ();
+		Assert.Contains ("scene Stage1-2\n", stage);
+		Assert.Contains ("text CostLabel: 1\n", stage);
+		Assert.DoesNotContain ("FireBut", stage);
+		Assert.DoesNotContain ("image ", stage);
 	}
 
 	[Fact]
@@ -57,7 +63,7 @@ public class StoryTests : Play
 		Start ("story3-3");
 		ReadAll ();
 		Assert.Contains ("scene story3-3", Show ());
-		Do ("click 0 0");
+		Do ("click 0 0", "wait 1");
 		Assert.Contains ("scene gameclear", Show ());
 	}
 

@@ -18,8 +18,8 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 
 		/// <summary>
-		/// A pending scene load, Start for new scripts, Update, due Invokes, physics and triggers, destroys
-		/// (and a scene load asked for in the frame); then time moves on and the mouse press and release clear.
+		/// A pending scene load, Start for new scripts, Update, due Invokes, physics and triggers, destroys; then
+		/// time moves on and the mouse press and release clear. A scene asked for in a frame loads in the next.
 		/// </summary>
 		public static void RunFrame ()
 		{
@@ -39,7 +39,6 @@ namespace UnityEngine
 			foreach (var go in destroys.ToList ())
 				Remove (go);
 			destroys.Clear ();
-			SceneManager.LoadPending ();
 			Time.frames++;
 			Input.Clear ();
 		}
@@ -152,7 +151,7 @@ namespace UnityEngine.SceneManagement
 		/// <summary>The example's builders: called with the name once the scene is emptied, to fill it.</summary>
 		public static Action<string> sceneBuilder;
 
-		/// <summary>At the end of the frame the scene is emptied, the name changes and the builder fills it.</summary>
+		/// <summary>At the start of the next frame the scene is emptied, the name changes and the builder fills it.</summary>
 		public static void LoadScene (string sceneName) => pending = sceneName;
 
 		internal static void LoadPending ()
