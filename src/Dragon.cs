@@ -136,6 +136,9 @@ public class Dragon : MonoBehaviour {
 	void OnTriggerExit2D(Collider2D col){
 		if (col.gameObject.tag == "Player") {
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Marching resumes only when every touching player unit has left.
 			if (battleEnemyNum == 0) {
 				Interval = 0;

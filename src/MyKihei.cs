@@ -25,13 +25,13 @@ public class MyKihei : MonoBehaviour
         audiosource.PlayOneShot(list);
     }
     /// <summary>
-    /// Every enemy met is appended here and never removed, so the list holds at most 30 entries
-    /// over the unit's life.
+    /// Every enemy met is appended here and struck off when it leaves, so the list holds at most
+    /// 30 enemies touching the unit at once.
     /// </summary>
     GameObject[] Enemies = new GameObject[30];
 
     /// <summary>
-    /// Counts enemies overlapping right now, unlike EnemyNum, which only grows; the unit walks
+    /// Counts enemies overlapping right now, as EnemyNum does; the unit walks
     /// again only when this returns to zero.
     /// </summary>
     int battleEnemyNum;
@@ -156,6 +156,9 @@ public class MyKihei : MonoBehaviour
         if (col.gameObject.tag == "Enemy")
         {
             battleEnemyNum--;
+            // The enemy that left is struck off the list, the last entry taking its place.
+            int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+            Enemies[gone] = Enemies[--EnemyNum];
             if (battleEnemyNum == 0)
             {
                 Interval = 0;

@@ -20,7 +20,7 @@ public class MyTori : MonoBehaviour
     public AudioClip listhohei;
     AudioSource audiosource;
     /// <summary>
-    /// Enemies met are appended and never removed, so there are at most 30 entries.
+    /// Enemies met are appended and struck off when they leave, at most 30 at once.
     /// </summary>
     GameObject[] Enemies = new GameObject[30];
 
@@ -147,6 +147,9 @@ public class MyTori : MonoBehaviour
         if (col.gameObject.tag == "Enemy")
         {
             battleEnemyNum--;
+            // The enemy that left is struck off the list, the last entry taking its place.
+            int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+            Enemies[gone] = Enemies[--EnemyNum];
             if (battleEnemyNum == 0)
             {
                 Interval = 0;

@@ -21,7 +21,7 @@ public class MyWalker : MonoBehaviour
     public float HP, nowHP;
     private float HPscale;
     /// <summary>
-    /// Public and append-only: entries stay after an enemy leaves, up to 30 in total.
+    /// Public: an enemy is appended when it touches the unit and struck off when it leaves, up to 30 at once.
     /// </summary>
     public GameObject[] Enemies = new GameObject[30];
 
@@ -160,6 +160,9 @@ public class MyWalker : MonoBehaviour
         if (col.gameObject.tag == "Enemy")
         {
             battleEnemyNum--;
+            // The enemy that left is struck off the list, the last entry taking its place.
+            int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+            Enemies[gone] = Enemies[--EnemyNum];
             if (battleEnemyNum == 0)
             {
                 Interval = 0;

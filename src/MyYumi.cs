@@ -20,7 +20,7 @@ public class MyYumi : MonoBehaviour
     public float HP, nowHP;
     private float HPscale;
     /// <summary>
-    /// Append-only record of enemies met, with room for 30.
+    /// Record of the enemies touching the unit now, with room for 30.
     /// </summary>
     GameObject[] Enemies = new GameObject[30];
 
@@ -148,6 +148,9 @@ public class MyYumi : MonoBehaviour
         if (col.gameObject.tag == "Enemy")
         {
             battleEnemyNum--;
+            // The enemy that left is struck off the list, the last entry taking its place.
+            int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+            Enemies[gone] = Enemies[--EnemyNum];
             if (battleEnemyNum == 0)
             {
                 Interval = 0;

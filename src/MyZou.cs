@@ -20,7 +20,7 @@ public class MyZou : MonoBehaviour
     public AudioClip listhohei;
     AudioSource audioSource;
     /// <summary>
-    /// Enemies are appended and never removed, with room for 100 entries.
+    /// Enemies are appended and struck off when they leave, with room for 100 entries.
     /// </summary>
     GameObject[] Enemies = new GameObject[100];
 
@@ -145,6 +145,9 @@ public class MyZou : MonoBehaviour
         if (col.gameObject.tag == "Enemy")
         {
             battleEnemyNum--;
+            // The enemy that left is struck off the list, the last entry taking its place.
+            int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+            Enemies[gone] = Enemies[--EnemyNum];
             if (battleEnemyNum == 0)
             {
                 Interval = 0;

@@ -20,8 +20,8 @@ public class Namazu : MonoBehaviour{
 	public GameObject[] allPanels;
 	
 	/// <summary>
-	/// Every Player unit touched is stored here, and entries are never removed, so each one is
-	/// still hit on later attacks.
+	/// Every Player unit touching this one is stored here, and struck off when it leaves, so only
+	/// those still touching are hit.
 	/// </summary>
 	private GameObject[] Enemies = new GameObject[100];
 	
@@ -183,8 +183,8 @@ public class Namazu : MonoBehaviour{
 			}
 			
 			EnemyNum ++;
-			// EnemyNum only grows, while battleEnemyNum tracks the contacts that are current right
-			// now.
+			// Both counts track the contacts that are current right now; EnemyNum also indexes
+			// Enemies.
 			battleEnemyNum++;
 		}
 		
@@ -194,6 +194,9 @@ public class Namazu : MonoBehaviour{
 		if(col.gameObject.tag == "Player")
 		{
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Walking resumes only after the last touching Player leaves, with both timers reset.
 			if(battleEnemyNum == 0)
 			{

@@ -16,8 +16,8 @@ public class UIKihei : MonoBehaviour {
 	private int EnemyNum;
 
 	/// <summary>
-	/// Holds up to 30 touched units. Entries are never cleared, so earlier targets keep taking
-	/// damage.
+	/// Holds up to 30 touching units. An entry is struck off when its unit leaves, so only
+	/// current targets take damage.
 	/// </summary>
 	private GameObject[] Enemies = new GameObject[30];
 
@@ -189,6 +189,9 @@ public class UIKihei : MonoBehaviour {
 		if(col.gameObject.tag == "Player")
 		{
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// The unit resumes walking only when no Player is still touching it.
 			if(battleEnemyNum == 0)
 			{

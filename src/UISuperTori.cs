@@ -186,6 +186,9 @@ public class UISuperTori : MonoBehaviour {
 		if(col.gameObject.tag == "Player")
 		{
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Only the last leaving Player restarts walking, with both timers zeroed.
 			if(battleEnemyNum == 0)
 			{

@@ -26,7 +26,7 @@ public class UITori : MonoBehaviour {
 	public GameObject[] allPanels;
 	
 	/// <summary>
-	/// Stores up to 30 touched units, and entries are never removed.
+	/// Stores up to 30 touching units, and an entry is struck off when its unit leaves.
 	/// </summary>
 	private GameObject[] Enemies = new GameObject[30];
 	
@@ -177,6 +177,9 @@ public class UITori : MonoBehaviour {
 		if(col.gameObject.tag == "Player")
 		{
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Walking restarts only when the contact count drops back to zero.
 			if(battleEnemyNum == 0)
 			{

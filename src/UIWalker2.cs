@@ -168,6 +168,9 @@ public class UIWalker2 : MonoBehaviour {
 		if(col.gameObject.tag == "Player")
 		{
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Walking resumes only after every touching Player has left.
 			if(battleEnemyNum == 0)
 			{

@@ -16,7 +16,7 @@ public class UIYumi : MonoBehaviour {
 	private int EnemyNum;
 
 	/// <summary>
-	/// Entries are never cleared, so every unit ever touched keeps receiving Damage1.
+	/// An entry is struck off when its unit leaves, so only units still touching receive Damage1.
 	/// </summary>
 	private GameObject[] Enemies = new GameObject[30];
 
@@ -166,6 +166,9 @@ public class UIYumi : MonoBehaviour {
 		if(col.gameObject.tag == "Player")
 		{
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Only the last departure restarts walking, with the timers reset.
 			if(battleEnemyNum == 0)
 			{

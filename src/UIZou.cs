@@ -123,6 +123,9 @@ public class UIZou : MonoBehaviour {
 	void OnTriggerExit2D (Collider2D col){//誰かから離れた
 		if (col.gameObject.tag == "Player") {
 			battleEnemyNum--;
+			// The unit that left is struck off the list, the last entry taking its place.
+			int gone = System.Array.IndexOf(Enemies, col.gameObject.name == "yyy" ? col.gameObject.transform.parent.gameObject : col.gameObject);
+			Enemies[gone] = Enemies[--EnemyNum];
 			// Walking resumes only when every touching Player has left.
 			if(battleEnemyNum==0){
 				Interval = 0;

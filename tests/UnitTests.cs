@@ -22,6 +22,11 @@ public class UnitTests : Play
 		Assert.Matches (@"unit MyWalker \(.*\) 0/5 Dead", shown);
 		Assert.True (Object.FindObjectsOfType<MyWalker> ().Single ().transform.position.x < 7);
 		Assert.Contains ("unit UIWalker2 (8, 1, -0.5) 1/6 stay", shown);
+		// The enemy strikes the fallen walker off its list: fighting the next one leaves it at 0.
+		Do ("press hoheiBut", "click 1 1", "wait 500");
+		shown = Show ();
+		Assert.Contains ("unit MyWalker (7, 1, -0.5) 4/5 Buttle", shown);
+		Assert.Matches (@"unit MyWalker \(.*\) 0/5 Dead", shown);
 	}
 
 	[Fact]
@@ -39,6 +44,11 @@ public class UnitTests : Play
 		Assert.Contains ("unit MyZou (4, 0, -1) 6/12", shown);
 		Do ("wait 100");
 		Assert.Contains ("unit MyZou (6, 0, -1) 6/12", Show ());
+		// The elephant strikes the fallen walker off its list: fighting the archer leaves it at 0.
+		Do ("wait 300");
+		shown = Show ();
+		Assert.Contains ("unit MyZou (7, 0, -1) 2/12", shown);
+		Assert.Matches (@"unit UIWalker2 \(.*, -1\) 0/6 Dead", shown);
 	}
 
 	[Fact]
