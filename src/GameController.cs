@@ -195,22 +195,22 @@ public class GameController : MonoBehaviour
 		//ここまで経過時間
 
 		//敵の行動
-		if (Application.loadedLevelName == "Stage1-1") {
+		if (isend == true && Application.loadedLevelName == "Stage1-1") {
 			UIController ();
 		}
-		if (Application.loadedLevelName == "Stage1-2") {
+		if (isend == true && Application.loadedLevelName == "Stage1-2") {
 			UIController2 ();
 		}
-		if (Application.loadedLevelName == "Stage2-1") {
+		if (isend == true && Application.loadedLevelName == "Stage2-1") {
 			UIController3 ();
 		}
-		if (Application.loadedLevelName == "Stage2-2") {
+		if (isend == true && Application.loadedLevelName == "Stage2-2") {
 			UIController4 ();
 		}
-		if (Application.loadedLevelName == "Stage3-1") {
+		if (isend == true && Application.loadedLevelName == "Stage3-1") {
 			UIController5 ();
 		}
-		if (Application.loadedLevelName == "Stage3-2") {
+		if (isend == true && Application.loadedLevelName == "Stage3-2") {
 			UIController6 ();
 		}
 
@@ -626,12 +626,13 @@ public class GameController : MonoBehaviour
 			this.ifShot = true;
 		} else if (this.ifShot == true && CharName==1)
 		{  // だめなら、やり直し、再利用可
-			// Re-arms Shot for the next pick-up and drops the mouse follower, so a cancelled
-			// pick-up costs nothing.
+			// Re-arms Shot for the next pick-up, drops the mouse follower and clears the lit
+			// tiles, so a cancelled pick-up costs nothing.
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += hoheicost;
 			Destroy(hohei);
+			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
 
@@ -649,6 +650,7 @@ public class GameController : MonoBehaviour
 			this.ifShot = false;
 			this.Cost += kiheicost;
 			Destroy(hohei);
+			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
 	public void OnYumiClicked()
@@ -664,6 +666,7 @@ public class GameController : MonoBehaviour
 			this.ifShot = false;
 			this.Cost += yumicost;
 			Destroy(hohei);
+			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
 	public void Ontoriclicked()
@@ -679,6 +682,7 @@ public class GameController : MonoBehaviour
 			this.ifShot = false;
 			this.Cost += toricost;
 			Destroy(hohei);
+			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
 	public void Onkaitoriclicked()
@@ -694,6 +698,7 @@ public class GameController : MonoBehaviour
 			this.ifShot = false;
 			this.Cost += kaitoricost;
 			Destroy(hohei);
+			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
 	public void Onzouclicked()
@@ -709,6 +714,7 @@ public class GameController : MonoBehaviour
 			this.ifShot = false;
 			this.Cost += zoucost;
 			Destroy(hohei);
+			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
 

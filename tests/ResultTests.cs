@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>WinLose and bgmchange: the end of a stage and its music.</summary>
@@ -23,6 +24,12 @@ public class ResultTests : Play
 		Assert.Contains ("scene Stage1-2", Show ());
 		Do ("wait 10");
 		Assert.Contains ("scene story1-2", Show ());
+		// A win in the frame a wave comes stops the clock there, and the wave still comes only once.
+		Start ("Stage3-2");
+		Do ("wait 458", "press hoheiBut", "click 1 1", "wait 600");
+		shown = Show ();
+		Assert.Contains ("image win", shown);
+		Assert.Single (Regex.Matches (shown, "unit Namazu"));
 	}
 
 	[Fact]
