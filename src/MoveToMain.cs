@@ -6,7 +6,7 @@ public class MoveToMain : MonoBehaviour {
     public GameObject camera;
     Vector3 position2;
     Vector3 screenToWorldPointPosition2;
-    private float y = -5.4f;
+    private float y = 0;
     private float speed = 0.05f; //移動速度
 
 	// Use this for initialization
@@ -21,7 +21,7 @@ public class MoveToMain : MonoBehaviour {
 				camera.GetComponent<Rigidbody2D> ().velocity = transform.up * 0;//カメラに YZの力をかけていたら移動を0にする
 				click = false;  //クリックしたifはfalseにする
 				t = 0;  //y座標のスピードをリセット
-				y = -5.4f; //y座標の変位をリセット
+				y = 0; //y座標の変位をリセット
 		}
 		if (click) {  //クリックしている間
 				// Position is set before y is updated, so the camera lags one step behind the

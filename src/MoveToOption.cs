@@ -4,8 +4,8 @@ public class MoveToOption : MonoBehaviour {
 	public GameObject Camera;
 	void Update () {
 		if (Input.GetMouseButtonDown (0)) {
-			Vector3 screenToWorldPointPosition = Input.mousePosition;//マウスの座標を取得
-			// The raw screen position is used without conversion to world coordinates.
+			Vector3 screenToWorldPointPosition = UnityEngine.Camera.main.ScreenToWorldPoint(Input.mousePosition);//マウスの座標を取得
+			// The screen position is converted to world coordinates, as MoveToMain does.
 			Collider2D col = Physics2D.OverlapPoint(screenToWorldPointPosition); //マウスの座標の位置にあるオブジェクトのコライダーを取得
 			if(col){  //見つかったら(nullでなかったら)
 				// Any collider under the pointer starts the camera moving right.

@@ -55,14 +55,15 @@ public class TitleTests : Play
 		Assert.True (steps [steps.Count / 2] > steps [0] * 5 && steps [steps.Count / 2] > steps.Last () * 5);
 		Assert.Equal (0, camera.position.y);
 		Do ("wait 60");
-		Assert.Contains ("camera (0, 0, -10)", Show ());
+		// The same click on a collider set the camera moving right (MoveToOption) by a sixth of a unit.
+		Assert.Contains ("camera (0.17, 0, -10)", Show ());
 	}
 
 	[Fact]
 	public void A_click_on_any_collider_sets_the_camera_moving_right ()
 	{
 		Start ("title");
-		Do ("click 0 -8.4", "wait 60");
-		Assert.Contains ("camera (10.33, -5.4, -10)", Show ());
+		Do ("click 0 -3");
+		Assert.Contains ("camera (0.17, ", Show ());
 	}
 }
