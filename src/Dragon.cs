@@ -77,16 +77,16 @@ public class Dragon : MonoBehaviour {
 		if (ifButtle) {
 			ButtleInterval++;
 			animator.SetTrigger ("attack");
-			int a = GameController.UIHPRate ();
+			int UIHPState = GameController.UIHPRate ();
 			// Only rates 1 and 2 set the threshold. Any other value keeps the last one, so at rate
 			// 2 attacks come half as often.
-			if (a == 1) {
-				testtesttest = ButtleIntervalRange;
+			if (UIHPState == 1) {
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
-			if (a == 2) {
-				testtesttest = ButtleIntervalRange*2;
+			if (UIHPState == 2) {
+				nowButtleIntervalRange = ButtleIntervalRange*2;
 			}
-			if (ButtleInterval > testtesttest) {
+			if (ButtleInterval > nowButtleIntervalRange) {
 				music ();
 				if (EnemyNum >= 1) {
 					for (int i = 0; i < EnemyNum; i++) {
@@ -116,7 +116,7 @@ public class Dragon : MonoBehaviour {
 		}
 	}
 		
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 	private int battleEnemyNum;
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.tag == "Player") {

@@ -52,7 +52,7 @@ public class Namazu : MonoBehaviour{
 		audioSource.PlayOneShot(listhohei);
 	}
 	
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 	
 	private int battleEnemyNum;
 	
@@ -116,13 +116,13 @@ public class Namazu : MonoBehaviour{
 			int UIHPState = GameController.UIHPRate();
 			if(UIHPState == 1)
 			{
-				testtesttest = ButtleIntervalRange;
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
 			if(UIHPState == 2)
 			{
-				testtesttest = ButtleIntervalRange * 2;
+				nowButtleIntervalRange = ButtleIntervalRange * 2;
 			}
-			if(ButtleInterval > testtesttest)
+			if(ButtleInterval > nowButtleIntervalRange)
 			{
 				music();
 				// The counter is reset only when there is a target, so without one the delay stays

@@ -51,7 +51,7 @@ public class UIKihei : MonoBehaviour {
 	}
 	
 	
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 	
 	private int battleEnemyNum;
 	
@@ -113,15 +113,15 @@ public class UIKihei : MonoBehaviour {
 			int UIHPState = GameController.UIHPRate();
 			if(UIHPState == 1)
 			{
-				testtesttest = ButtleIntervalRange;
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
 			if(UIHPState == 2)
 			{
-				testtesttest = ButtleIntervalRange * 2;
+				nowButtleIntervalRange = ButtleIntervalRange * 2;
 			}
 			
 			// Both conditions must hold, so the counter resets only when a hit is actually dealt.
-			if(ButtleInterval > testtesttest && EnemyNum >= 1)
+			if(ButtleInterval > nowButtleIntervalRange && EnemyNum >= 1)
 			{
 
 					for(int i = 0;i < EnemyNum;i++)

@@ -46,7 +46,7 @@ public class UISuperTori : MonoBehaviour {
 	
 	private int battleEnemyNum;
 	
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 	
 	void Start () {
 		nowHP = HP;
@@ -98,15 +98,15 @@ public class UISuperTori : MonoBehaviour {
 			int UIHPState = GameController.UIHPRate();
 			if(UIHPState == 1)
 			{
-				testtesttest = ButtleIntervalRange;
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
 			if(UIHPState == 2)
 			{
-				testtesttest = ButtleIntervalRange * 2;
+				nowButtleIntervalRange = ButtleIntervalRange * 2;
 			}
 			// The sound plays once the delay has passed, even with no target. The counter resets
 			// only when a target is hit.
-			if(ButtleInterval > testtesttest)
+			if(ButtleInterval > nowButtleIntervalRange)
 			{
 				music();
 				if(EnemyNum >= 1)

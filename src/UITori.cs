@@ -48,7 +48,7 @@ public class UITori : MonoBehaviour {
 	
 	private float HPscale;
 	
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 	
 	private int battleEnemyNum;
 	
@@ -103,15 +103,15 @@ public class UITori : MonoBehaviour {
 			int UIHPState = GameController.UIHPRate();
 			if(UIHPState == 1)
 			{
-				testtesttest = ButtleIntervalRange;
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
 			if(UIHPState == 2)
 			{
-				testtesttest = ButtleIntervalRange * 2;
+				nowButtleIntervalRange = ButtleIntervalRange * 2;
 			}
 			// For example, a range of 20 in state 2 attacks on frame 41. The sound plays even with
 			// no target.
-			if(ButtleInterval > testtesttest)
+			if(ButtleInterval > nowButtleIntervalRange)
 			{
 				music();
 				if(EnemyNum >= 1)

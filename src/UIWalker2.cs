@@ -40,7 +40,7 @@ public class UIWalker2 : MonoBehaviour {
 	private float HPscale;
 	//断崖兵は音が一緒なので省略
 
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 
 	void Start () {
 		nowHP = HP;
@@ -82,17 +82,17 @@ public class UIWalker2 : MonoBehaviour {
 			int UIHPState = GameController.UIHPRate();
 			if(UIHPState == 1)
 			{
-				testtesttest = ButtleIntervalRange;
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
 			if(UIHPState == 2)
 			{
-				testtesttest = ButtleIntervalRange * 2;
+				nowButtleIntervalRange = ButtleIntervalRange * 2;
 			}
 			
 			
 			// The timer resets only when a hit is dealt, so with no target the next contact is hit
 			// at once.
-			if(ButtleInterval > testtesttest && EnemyNum >= 1)
+			if(ButtleInterval > nowButtleIntervalRange && EnemyNum >= 1)
 			{
 				
 					

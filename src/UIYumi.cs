@@ -42,7 +42,7 @@ public class UIYumi : MonoBehaviour {
 
 	private float HPscale;
 
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 
 	void Start () {
 		nowHP = HP;
@@ -80,16 +80,16 @@ public class UIYumi : MonoBehaviour {
 			int UIHPState = GameController.UIHPRate();
 			if(UIHPState == 1)
 			{
-				testtesttest = ButtleIntervalRange;
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
 			if(UIHPState == 2)
 			{
-				testtesttest = ButtleIntervalRange * 2;
+				nowButtleIntervalRange = ButtleIntervalRange * 2;
 			}
 			
 			
 			// The counter resets only when a target exists and is hit.
-			if(ButtleInterval > testtesttest && EnemyNum >= 1)
+			if(ButtleInterval > nowButtleIntervalRange && EnemyNum >= 1)
 			{
 				
 					

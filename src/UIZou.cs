@@ -17,7 +17,7 @@ public class UIZou : MonoBehaviour {
 	public float HP;
 	public float nowHP;
 	private float HPscale;
-	private int testtesttest;
+	private int nowButtleIntervalRange;
 	private int battleEnemyNum;
 	public AudioClip listhohei;
 	private AudioSource audioSource;
@@ -66,16 +66,16 @@ public class UIZou : MonoBehaviour {
 		if (ifButtle) {  //戦っているとき
 			ButtleInterval+=1;
 			animator.SetTrigger ("attack");
-			int  a = GameController.UIHPRate();
-			if(a==1){
-				testtesttest = ButtleIntervalRange;
+			int UIHPState = GameController.UIHPRate();
+			if(UIHPState==1){
+				nowButtleIntervalRange = ButtleIntervalRange;
 			}
-			if(a==2){
-				testtesttest = ButtleIntervalRange*2;
+			if(UIHPState==2){
+				nowButtleIntervalRange = ButtleIntervalRange*2;
 			}
 			// The attack wait depends on GameController.UIHPRate(): rate 2 doubles it; any other
 			// value leaves the previous wait unchanged, starting from 0.
-			if(ButtleInterval>testtesttest){  //戦ってる状態でインターバルが一定になったら
+			if(ButtleInterval>nowButtleIntervalRange){  //戦ってる状態でインターバルが一定になったら
 				music();
 				if(EnemyNum >= 1)
 				for(int i=0; i<EnemyNum; i++){
