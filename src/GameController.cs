@@ -62,7 +62,7 @@ public class GameController : MonoBehaviour
 
 	private Vector3 position;
 	private Vector3 screenToWorldPointPosition;
-	private GameObject hohei;
+	private GameObject follower;
 	private GameObject obj;
 	public GameObject[] allPanels;
 
@@ -293,9 +293,9 @@ public class GameController : MonoBehaviour
 							// object.
 							instanceNum = 1;
 							// The follower that tracked the mouse is removed and replaced by an
-							// empty object, so hohei is never left pointing at a destroyed object.
-							Destroy (hohei);
-							hohei = new GameObject ();
+							// empty object, so follower is never left pointing at a destroyed object.
+							Destroy (follower);
+							follower = new GameObject ();
 
 							//マス目の上下
 							if (collier.transform.gameObject.tag == "GraPanel") {
@@ -327,8 +327,8 @@ public class GameController : MonoBehaviour
 							obj = collier.transform.gameObject;
 							ifShot = false;
 							instanceNum = 1;
-							Destroy (hohei);
-							hohei = new GameObject ();
+							Destroy (follower);
+							follower = new GameObject ();
 							//マス目の上下
 							if (collier.transform.gameObject.tag == "GraPanel") {
 								GameObject one = (GameObject)Instantiate (KiheiMove, new Vector3 (obj.transform.position.x, obj.transform.position.y, -0.5f), Quaternion.identity);
@@ -359,8 +359,8 @@ public class GameController : MonoBehaviour
 							obj = collier.transform.gameObject;
 							ifShot = false;
 							instanceNum = 1;
-							Destroy (hohei);
-							hohei = new GameObject ();
+							Destroy (follower);
+							follower = new GameObject ();
 							Debug.Log (obj.name);
 							//マス目の上下
 							if (collier.transform.gameObject.tag == "GraPanel") {
@@ -393,8 +393,8 @@ public class GameController : MonoBehaviour
 							obj = collier.transform.gameObject;
 							ifShot = false;
 							instanceNum = 1;
-							Destroy (hohei);
-							hohei = new GameObject ();
+							Destroy (follower);
+							follower = new GameObject ();
 							Debug.Log (obj.name);
 
 							if (collier.transform.gameObject.tag == "SidePanel2") {
@@ -420,8 +420,8 @@ public class GameController : MonoBehaviour
 							obj = collier.transform.gameObject;
 							ifShot = false;
 							instanceNum = 1;
-							Destroy (hohei);
-							hohei = new GameObject ();
+							Destroy (follower);
+							follower = new GameObject ();
 							Debug.Log (obj.name);
 
 							if (collier.transform.gameObject.tag == "SidePanel2") {
@@ -449,8 +449,8 @@ public class GameController : MonoBehaviour
 							obj = collier.transform.gameObject;
 							ifShot = false;
 							instanceNum = 1;
-							Destroy (hohei);
-							hohei = new GameObject ();
+							Destroy (follower);
+							follower = new GameObject ();
 							Debug.Log (obj.name);
 							GameObject one = (GameObject)Instantiate (zouMove, new Vector3 (obj.transform.position.x, obj.transform.position.y, -1), Quaternion.identity);
 							one.transform.parent = MyCharaHolder.transform;
@@ -631,7 +631,7 @@ public class GameController : MonoBehaviour
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += hoheicost;
-			Destroy(hohei);
+			Destroy(follower);
 			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
@@ -649,7 +649,7 @@ public class GameController : MonoBehaviour
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += kiheicost;
-			Destroy(hohei);
+			Destroy(follower);
 			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
@@ -665,7 +665,7 @@ public class GameController : MonoBehaviour
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += yumicost;
-			Destroy(hohei);
+			Destroy(follower);
 			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
@@ -681,7 +681,7 @@ public class GameController : MonoBehaviour
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += toricost;
-			Destroy(hohei);
+			Destroy(follower);
 			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
@@ -697,7 +697,7 @@ public class GameController : MonoBehaviour
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += kaitoricost;
-			Destroy(hohei);
+			Destroy(follower);
 			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
@@ -713,7 +713,7 @@ public class GameController : MonoBehaviour
 			instanceNum = 1;
 			this.ifShot = false;
 			this.Cost += zoucost;
-			Destroy(hohei);
+			Destroy(follower);
 			for (int i = 1; i <= 50; i++) allPanels[i].GetComponent<SpriteRenderer>().sprite = invisible;
 		}
 	}
@@ -822,37 +822,37 @@ public class GameController : MonoBehaviour
 		{  // インスタンス生成し、プレハブ化、攻撃開始
 			// Created at this object's position and moved to the mouse at the end of the same
 			// call, so it never shows here.
-			hohei = (GameObject)Instantiate(hoheiPrefab, this.transform.position, Quaternion.identity);
+			follower = (GameObject)Instantiate(hoheiPrefab, this.transform.position, Quaternion.identity);
 			Allwhite = true;
 			instanceNum = 0;//インスタンス生成禁止
 		}
 		if (instanceNum==1 && CharName == 2)
 		{  // インスタンス生成し、プレハブ化、攻撃開始    アスタリスク追加
-			hohei = (GameObject)Instantiate(KiheiPrefab, this.transform.position, Quaternion.identity);
+			follower = (GameObject)Instantiate(KiheiPrefab, this.transform.position, Quaternion.identity);
 			Allwhite = true;
 			instanceNum = 0;//インスタンス生成禁止
 		}
 		if (instanceNum==1 && CharName == 3)
 		{  // インスタンス生成し、プレハブ化、攻撃開始    アスタリスク追加
-			hohei = (GameObject)Instantiate(YumiPrefab, this.transform.position, Quaternion.identity);
+			follower = (GameObject)Instantiate(YumiPrefab, this.transform.position, Quaternion.identity);
 			Allwhite = true;
 			instanceNum = 0;//インスタンス生成禁止
 		}
 		if (instanceNum==1 && CharName == 4)
 		{  // インスタンス生成し、プレハブ化、攻撃開始    アスタリスク追加
-			hohei = (GameObject)Instantiate(toriPrefab, this.transform.position, Quaternion.identity);
+			follower = (GameObject)Instantiate(toriPrefab, this.transform.position, Quaternion.identity);
 			Allwhite = true;
 			instanceNum = 0;//インスタンス生成禁止
 		}
 		if (instanceNum==1 && CharName == 5)
 		{  // インスタンス生成し、プレハブ化、攻撃開始    アスタリスク追加
-			hohei = (GameObject)Instantiate(kaitoriPrefab, this.transform.position, Quaternion.identity);
+			follower = (GameObject)Instantiate(kaitoriPrefab, this.transform.position, Quaternion.identity);
 			Allwhite = true;
 			instanceNum = 0;//インスタンス生成禁止
 		}
 		if (instanceNum==1 && CharName == 6)
 		{  // インスタンス生成し、プレハブ化、攻撃開始    アスタリスク追加
-			hohei = (GameObject)Instantiate(zouPrefab, this.transform.position, Quaternion.identity);
+			follower = (GameObject)Instantiate(zouPrefab, this.transform.position, Quaternion.identity);
 			Allwhite = true;
 			instanceNum = 0;//インスタンス生成禁止
 		}
@@ -864,7 +864,7 @@ public class GameController : MonoBehaviour
 		position.z = 9f;
 		screenToWorldPointPosition = Camera.main.ScreenToWorldPoint(position);
 		// 攻撃へ座標を代入
-		hohei.transform.position = screenToWorldPointPosition;
+		follower.transform.position = screenToWorldPointPosition;
 	}
 	//////  射撃（マウスクリック）ユニット置くここまで  //////
 
