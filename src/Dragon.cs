@@ -47,7 +47,7 @@ public class Dragon : MonoBehaviour {
 		battleEnemyNum = 0;
 		audiosource = this.gameObject.GetComponent<AudioSource> ();
 		this.WinLose = GameObject.Find("WinLose");
-		audiosource.volume = (float)optionstatus.SEVolume / 100f;
+		audiosource.volume = optionstatus.SEVolume / 100f;
 		animator = GetComponent<Animator> ();
 		ButtleInterval = 0;
 		Interval = 0;

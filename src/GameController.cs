@@ -190,8 +190,7 @@ public class GameController : MonoBehaviour
 			timecont2 += Time.deltaTime;
 		}
 		// The cast truncates, so 59.9 seconds shows as 59.
-		int a = (int)timecont2;
-		keikatime.text = "" +a;
+		keikatime.text = "" +(int)timecont2;
 		//ここまで経過時間
 
 		//敵の行動
@@ -230,8 +229,7 @@ public class GameController : MonoBehaviour
 			// multiples of 60, so it counts 29, 28 ... 0 after the "30" set on click.
 			FireTime--;
 			if (FireTime%60 == 0) {
-				int time = FireTime/60;
-				firetext.text = ""+time;
+				firetext.text = ""+FireTime/60;
 			}
 			// Ends at -1, not at 0, so the last "0" stays visible for one frame before being
 			// cleared and the button re-enabled.
@@ -249,8 +247,7 @@ public class GameController : MonoBehaviour
 			KiTime--;
 			// Same countdown as fire: 1800 frames, label refreshed every 60 frames.
 			if (KiTime%60 == 0) {
-				int sec = KiTime/60;
-				kitext.text = ""+sec;
+				kitext.text = ""+KiTime/60;
 			}
 			if (KiTime < 0) {
 				KiBut.interactable = true;
@@ -874,37 +871,37 @@ public class GameController : MonoBehaviour
 		// Times are in frames, not seconds: 300 frames is about 5 seconds at 60 fps. Several
 		// entries sharing one value spawn together, one per lane on panels 10, 20 and 30.
 		if (TimeControl == 300) {
-			GameObject one = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
 		}
 		if (TimeControl == 300) {
-			GameObject two = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 300) {
-			GameObject three = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 		if (TimeControl == 1300) {
-			GameObject four = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 1300) {
-			GameObject five = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 		if (TimeControl == 1300) {
-			GameObject six = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
 		}
 		if (TimeControl == 3000) {
-			GameObject seven = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 		if (TimeControl == 3000) {
-			GameObject eight = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 3000) {
-			GameObject nine = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
 		}
 		if (TimeControl == 5000) {
-			GameObject ten = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 5000) {
-			GameObject eleven = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 	}
 
@@ -912,50 +909,50 @@ public class GameController : MonoBehaviour
 	public void UIController2()
 	{
 		if (TimeControl == 300) {
-			GameObject one = (GameObject)Instantiate (UIzouMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIzouMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 	}
 
 	public void UIController3()
 	{
 		if (TimeControl == 500) {
-			GameObject one = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
 		}
 		if (TimeControl == 500) {
-			GameObject two = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 500) {
-			GameObject three = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 		// Entries need not be in time order; this 300-frame wave comes before the 500-frame one.
 		if (TimeControl == 300) {
-			GameObject four = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 300) {
-			GameObject five = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
 		}
 		if (TimeControl == 300) {
-			GameObject six = (GameObject)Instantiate (UIhoheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIhoheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 		if (TimeControl == 800) {
-			GameObject seven = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 800) {
-			GameObject eight = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, -2), Quaternion.identity);
 		}
 		if (TimeControl == 800) {
-			GameObject nine = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, -0.5f), Quaternion.identity);
 		}
 		if (TimeControl == 2500) {
 			// This wave takes its depth from the panel's z plus 1 instead of the fixed lane depths
 			// used above.
-			GameObject ten = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 2500) {
-			GameObject eleven = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 2500) {
-			GameObject twelve = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
 		}
 	}
 
@@ -963,69 +960,69 @@ public class GameController : MonoBehaviour
 	public void UIController4()
 	{
 		if (TimeControl == 100) {
-			GameObject one = (GameObject)Instantiate (UIdragonMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIdragonMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 		if (TimeControl == 3000) {
-			GameObject two = (GameObject)Instantiate (UIdragonMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UIdragonMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 	}
 
 	public void UIController5()
 	{
 		if (TimeControl == 500) {
-			GameObject one = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 500) {
-			GameObject two = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 500) {
-			GameObject three = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 800) {
-			GameObject four = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 800) {
-			GameObject five = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 800) {
-			GameObject six = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1000) {
 			// Panels 40 and 50 are the flying lanes and are used only for the flying enemy.
-			GameObject seven = (GameObject)Instantiate (UIkaitoriMove, new Vector3 (allPanels [40].transform.position.x, allPanels [40].transform.position.y, allPanels [40].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIkaitoriMove, new Vector3 (allPanels [40].transform.position.x, allPanels [40].transform.position.y, allPanels [40].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1000) {
-			GameObject eight = (GameObject)Instantiate (UIkaitoriMove, new Vector3 (allPanels [50].transform.position.x, allPanels [50].transform.position.y, allPanels [50].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIkaitoriMove, new Vector3 (allPanels [50].transform.position.x, allPanels [50].transform.position.y, allPanels [50].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1500) {
-			GameObject nine = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1500) {
-			GameObject ten = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1500) {
-			GameObject eleven = (GameObject)Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIKiheiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1800) {
-			GameObject twelve = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, allPanels [20].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1800) {
-			GameObject thirteen = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [30].transform.position.x, allPanels [30].transform.position.y, allPanels [30].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1800) {
-			GameObject fourteen = (GameObject)Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIYumiMove, new Vector3 (allPanels [10].transform.position.x, allPanels [10].transform.position.y, allPanels [10].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1800) {
-			GameObject fifteen = (GameObject)Instantiate (UIkaitoriMove, new Vector3 (allPanels [40].transform.position.x, allPanels [40].transform.position.y, allPanels [40].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIkaitoriMove, new Vector3 (allPanels [40].transform.position.x, allPanels [40].transform.position.y, allPanels [40].transform.position.z+1f), Quaternion.identity);
 		}
 		if (TimeControl == 1800) {
-			GameObject sixteen = (GameObject)Instantiate (UIkaitoriMove, new Vector3 (allPanels [50].transform.position.x, allPanels [50].transform.position.y, allPanels [50].transform.position.z+1f), Quaternion.identity);
+			Instantiate (UIkaitoriMove, new Vector3 (allPanels [50].transform.position.x, allPanels [50].transform.position.y, allPanels [50].transform.position.z+1f), Quaternion.identity);
 		}
 	}
 	public void UIController6()
 	{
 		if (TimeControl == 1000) {
-			GameObject one = (GameObject)Instantiate (UInamazuMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
+			Instantiate (UInamazuMove, new Vector3 (allPanels [20].transform.position.x, allPanels [20].transform.position.y, -1), Quaternion.identity);
 		}
 	}
 

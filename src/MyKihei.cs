@@ -178,11 +178,9 @@ public class MyKihei : MonoBehaviour
     {
         for (int i = 1; i <= 30; i++)
         {
-            Vector3 nowPos = transform.position;
-            if (nowPos.x == allPanels[i].transform.position.x)
+            if (transform.position.x == allPanels[i].transform.position.x)
             {
-                Vector3 nowPos2 = transform.position;
-                if (nowPos2.y == allPanels[i].transform.position.y)
+                if (transform.position.y == allPanels[i].transform.position.y)
                 {
                     // An index that is a multiple of ten is the end of a row, so the unit never
                     // steps from there.

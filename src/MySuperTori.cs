@@ -167,11 +167,9 @@ public class MySuperTori : MonoBehaviour
     {
         for (int i = 1; i <= 20; i++)
         {
-            Vector3 nowPos = transform.position;
-            if (nowPos.x == allPanels[i].transform.position.x)
+            if (transform.position.x == allPanels[i].transform.position.x)
             {
-                Vector3 nowPos2 = transform.position;
-                if (nowPos2.y == allPanels[i].transform.position.y)
+                if (transform.position.y == allPanels[i].transform.position.y)
                 {
                     // Multiples of ten are row ends, and the unit stops there.
                     if (i % 10 != 0)

@@ -168,11 +168,9 @@ public class MyTori : MonoBehaviour
     {
         for (int i = 1; i <= 20; i++)
         {
-            Vector3 nowPos = transform.position;
-            if (nowPos.x == allPanels[i].transform.position.x)
+            if (transform.position.x == allPanels[i].transform.position.x)
             {
-                Vector3 nowPos2 = transform.position;
-                if (nowPos2.y == allPanels[i].transform.position.y)
+                if (transform.position.y == allPanels[i].transform.position.y)
                 {
                     // Row ends (10, 20) are not stepped from.
                     if (i % 10 != 0)

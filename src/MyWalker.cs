@@ -181,11 +181,9 @@ public class MyWalker : MonoBehaviour
     {
         for (int i = 1; i <= 30; i++)
         {
-            Vector3 nowPos = transform.position;
-            if (nowPos.x == allPanels[i].transform.position.x)
+            if (transform.position.x == allPanels[i].transform.position.x)
             {
-                Vector3 nowPos2 = transform.position;
-                if (nowPos2.y == allPanels[i].transform.position.y)
+                if (transform.position.y == allPanels[i].transform.position.y)
                 {
                     // Panels 10, 20 and 30 end their rows and are not stepped from.
                     if (i % 10 != 0)

@@ -166,11 +166,9 @@ public class MyZou : MonoBehaviour
     {
         for (int i = 1; i <= 10; i++)
         {
-            Vector3 nowPos = transform.position;
-            if (nowPos.x == allPanels[i].transform.position.x)
+            if (transform.position.x == allPanels[i].transform.position.x)
             {
-                Vector3 nowPos2 = transform.position;
-                if (nowPos2.y == allPanels[i].transform.position.y)
+                if (transform.position.y == allPanels[i].transform.position.y)
                 {
                     if (i % 10 != 0)
                     {
