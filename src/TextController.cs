@@ -12,9 +12,9 @@ public class TextController : MonoBehaviour
     /// <summary>
     /// Read once when the class is first used, so later option changes do not affect this value.
     /// </summary>
-    private static int banpei = optionstatus.intervalForCharacterDisplay;
+    private static int serifSpeed = optionstatus.intervalForCharacterDisplay;
   // 文字の表示にかかる時間 
-    private float intervalForCharacterDisplay = (101-banpei)/1000.0f; 
+    private float intervalForCharacterDisplay = (101-serifSpeed)/1000.0f; 
     private string currentText = string.Empty; // 現在の文字列 
     private float timeElapsed = 1.0f; // 文字列の表示を開始した時間 
     private int lastUpdateCharacter = -1; // 表示中の文字数 
@@ -29,8 +29,8 @@ public class TextController : MonoBehaviour
         get { return Time.time > timeElapsed + timeUntilDisplay; } 
     }
     //time
-    private double tricheck;
-    private double tritri;
+    private double blinkAlpha;
+    private double blinkAngle;
     // Use this for initialization
     void Start () {
         buttonchecker = false;
@@ -45,10 +45,10 @@ public class TextController : MonoBehaviour
             GetComponent<SpriteRenderer>().color = new Color(1,1,1,0);
         }
         if(IsCompleteDisplayText == true && currentLine != scenarios.Length && currentLine > 0){ //タップをして文字列を表示させたけど、
-            tritri += 5;                                                  //まだ台詞が残っているとき上の点滅
-            // Tritri grows 5 degrees per frame, so the indicator alpha pulses between 0 and 1.
-            tricheck = System.Math.Abs(System.Math.Cos(tritri * 0.017453292519943295));//度をラジアンに変換
-            GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, (float)tricheck);
+            blinkAngle += 5;                                                  //まだ台詞が残っているとき上の点滅
+            // blinkAngle grows 5 degrees per frame, so the indicator alpha pulses between 0 and 1.
+            blinkAlpha = System.Math.Abs(System.Math.Cos(blinkAngle * 0.017453292519943295));//度をラジアンに変換
+            GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, (float)blinkAlpha);
         }
         if (IsCompleteDisplayText) //文字列を表示させて、さらにタップもしていないとき
         {
