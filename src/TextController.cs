@@ -47,7 +47,7 @@ public class TextController : MonoBehaviour
         if(IsCompleteDisplayText == true && currentLine != scenarios.Length && currentLine > 0){ //タップをして文字列を表示させたけど、
             blinkAngle += 5;                                                  //まだ台詞が残っているとき上の点滅
             // blinkAngle grows 5 degrees per frame, so the indicator alpha pulses between 0 and 1.
-            blinkAlpha = System.Math.Abs(System.Math.Cos(blinkAngle * 0.017453292519943295));//度をラジアンに変換
+            blinkAlpha = System.Math.Abs(System.Math.Cos(blinkAngle * Mathf.Deg2Rad));//度をラジアンに変換
             GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, (float)blinkAlpha);
         }
         if (IsCompleteDisplayText) //文字列を表示させて、さらにタップもしていないとき

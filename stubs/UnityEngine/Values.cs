@@ -38,6 +38,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = (float)(Math.PI / 180);
+
 		public static float Clamp01 (float value) => Math.Clamp (value, 0f, 1f);
 	}
 
