@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>GameController's jobs on a stage: points, buying and placing units, tabs, abilities and waves.</summary>
+/// <summary>GameController on a stage: points, buying and placing units, tabs, abilities and waves.</summary>
 public class StageTests : Play
 {
 	[Fact]

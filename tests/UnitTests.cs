@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The units' jobs: marching, fighting, dying and the archers' reach; and the mended slips.</summary>
+/// <summary>The units: marching, fighting, dying, the archers' reach, an elephant walking on after its foe falls and the kaitori's HP.</summary>
 public class UnitTests : Play
 {
 	[Fact]
